@@ -59,8 +59,9 @@ namespace FootBallRush
 			if(Input.GetKeyDown(KeyCode.Escape))
 			{
 				this._screenManager.LoadScreen ("MainMenu");
-				// Going back to the menu reloads the whole level after the menu screen is
-				// requested.
+				// Going back to the menu reloads the whole level at index 0, the home screen, as
+				// GameOverScreen does.
+				GameManager._ReoladingIndex= 0;
 				Application.LoadLevel (Application.loadedLevel);
 			}
 

@@ -4,6 +4,16 @@ using System.Collections;
 
 namespace FootBallRush
 {
+	/// <summary>
+	/// Idle while no run goes on: before the first start and after death.
+	/// </summary>
+	public enum eGameState
+	{
+		Idle,
+		Start,
+		Running
+	}
+
 	public class FPS: MonoBehaviour{
 		public int _NeededFPS = 50;
 		// Use this for initialization
@@ -49,6 +59,8 @@ namespace FootBallRush
 			// Index 0 opens the menu, 1 starts play directly; other values do neither.
 			if(_ReoladingIndex == 1)
 			{
+				//the fresh menu must be awake before it starts the game
+				sMainScreenManager.LoadScreen("MainMenu");
 				MainMenuManager.instance.StartGame();
 			}
 		}

@@ -169,6 +169,14 @@ namespace FootBallRush
 		}
 	}
 
+	public enum TutorialIndex
+	{
+		_Screen1,
+		_Screen2,
+		_Screen3,
+		_Screen4
+	}
+
 	[System.Serializable]
 	public class TutorialHand{
 		public Texture _HandTexture;
