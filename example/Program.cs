@@ -52,8 +52,8 @@ public static class Host
 			Mouse(true, 600);
 			Mouse(false, 200);
 		}
-		else if((words[0] == "tap" || words[0] == "hit") && target == null)
-			return Print("nothing active is named " + name);
+		else if(words[0] == "tap" && target == null || words[0] == "hit" && (target == null || target.GetComponent<Collider>() == null))
+			return Print("nothing active to " + words[0] + " is named " + name);
 		else if(words[0] == "tap")
 		{
 			Input.sMouseButtonDown = true;

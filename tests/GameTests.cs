@@ -61,7 +61,7 @@ public class GameTests
 		string line = Play("wait 0.02");
 		Assert.Contains("fps=50 | screens: MainMenu | buttons: PlayButton,HowToButton,LeaderboardButton,Sound_On,Sound_Off,RemoveAddsButton |", line);
 		Assert.Contains("music: MenuTune playing", line);
-		Assert.StartsWith("nothing active is named Yes", Type("tap Yes"));
+		Assert.StartsWith("nothing active to tap is named Yes", Type("tap Yes"));
 
 		string[] scales = Enumerable.Range(0, 150).Select(i => Regex.Match(Host.Run("wait 0.02"), "Logo=Logo@([0-9.]+)").Groups[1].Value).ToArray();
 		Assert.All(scales.Take(45), scale => Assert.Equal("1", scale));
