@@ -18,8 +18,7 @@ namespace UnityEngine
 		public static Object Instantiate(Object original)
 		{
 			GameObject copy = ((GameObject)original).Clone(null);
-			if(copy.activeInHierarchy)
-				Engine.Wake(copy, true);
+			Engine.Wake(copy, true);
 			return copy;
 		}
 
@@ -66,7 +65,7 @@ namespace UnityEngine
 		{
 			bool wasActive = activeInHierarchy;
 			mActiveSelf = value;
-			if(!wasActive && activeInHierarchy)
+			if(!wasActive)
 				Engine.Wake(this, true);
 		}
 
