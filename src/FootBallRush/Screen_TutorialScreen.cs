@@ -15,16 +15,18 @@ namespace FootBallRush
 		int _index;
 		/// <summary>
 		/// These factors scale rects from a 320x480 layout to the real screen size; they are read
-		/// when the object is created.
+		/// at Start, as the engine answers no screen size while the object is created.
 		/// </summary>
-		float fwidthFactor = Screen.width / 320f;
-		float fheightFactor = Screen.height / 480f;
+		float fwidthFactor;
+		float fheightFactor;
 		#endregion
 
 		#region Handling Unity Methods
 		void Start()
 		{
 			Init(); //base class intilization
+			fwidthFactor = Screen.width / 320f;
+			fheightFactor = Screen.height / 480f;
 
 			// Slots 0 and 1 store y, while slots 2 and 3 store x, because those hands slide
 			// sideways. ResetHand restores the same axes.
