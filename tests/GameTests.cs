@@ -54,7 +54,7 @@ public class GameTests
 		}
 	}
 
-	#region J1 start
+	#region Start
 	[Fact]
 	public void StartShowsTheMenuAloneWithMusicAndThePulsingLogo()
 	{
@@ -87,7 +87,7 @@ public class GameTests
 	}
 	#endregion
 
-	#region J2 to J4 the run
+	#region The run
 	[Fact]
 	public void PlayStartsTheRunAndScoresWholeSeconds()
 	{
@@ -159,7 +159,7 @@ public class GameTests
 	}
 	#endregion
 
-	#region J5 death and resume
+	#region Death and resume
 	[Fact]
 	public void DeathOffersAVideoAdThatRevivesWithoutCountingThePause()
 	{
@@ -184,7 +184,7 @@ public class GameTests
 	}
 	#endregion
 
-	#region J6 game over
+	#region Game over
 	[Fact]
 	public void GameOverShowsTheDistanceReportsItAndLeads()
 	{
@@ -226,7 +226,7 @@ public class GameTests
 	}
 	#endregion
 
-	#region J7 tutorial
+	#region Tutorial
 	[Fact]
 	public void TheTutorialTurnsItsPagesWithAMovingFadingHand()
 	{
@@ -250,7 +250,7 @@ public class GameTests
 	}
 	#endregion
 
-	#region J9 to J11 menu requests and the back key
+	#region Menu requests and the back key
 	[Fact]
 	public void TheMenuAsksThePlatformForScoresAndAnUnpaidPurchase()
 	{
