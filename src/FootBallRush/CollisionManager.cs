@@ -108,7 +108,7 @@ namespace FootBallRush
 				mCoinCollectedForLife +=value;
 				// The bar is updated before the check, so it briefly reaches full at 150 before it
 				// reloads.
-				sGameManager.sGameHUDManager.UpdateProgress((float)mCoinCollectedForLife/(float)mCoinNeededForLife);
+				sGameManager.sGameHUDManager.UpdateProgress((float)mCoinCollectedForLife/mCoinNeededForLife);
 				
 				if(mCoinCollectedForLife >= mCoinNeededForLife)
 				{

@@ -125,9 +125,7 @@ namespace FootBallRush
 		float LinearRelationValue(float initXValue, float initYValue, float finalXValue, float finalYValue, float CurrentXValue)
 		{
 			float mSlope = ((finalYValue - initYValue) / (finalXValue - initXValue));
-			float result = (mSlope * (CurrentXValue - initXValue)) + initYValue;
-			
-			return result;
+			return (mSlope * (CurrentXValue - initXValue)) + initYValue;
 		}
 		#endregion
 	}

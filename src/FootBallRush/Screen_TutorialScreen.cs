@@ -166,8 +166,7 @@ namespace FootBallRush
 
 		Rect ResolutionHelper(Rect rect)
 		{
-			Rect newRect =new Rect(rect.x*fwidthFactor,rect.y*fheightFactor,rect.width*fwidthFactor,rect.height*fheightFactor);
-			return newRect;
+			return new Rect(rect.x*fwidthFactor,rect.y*fheightFactor,rect.width*fwidthFactor,rect.height*fheightFactor);
 		}
 	}
 
